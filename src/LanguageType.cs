@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum LanguageType 
+{ 
+    Chinese = 0,
+    English,
+    Japanese
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShopPanel : BasePanel
+{
+    public void OnAdsBtnClick()
+    {
+        AdmobInterface.instance.showRewardedVideo();
+    }
+}
