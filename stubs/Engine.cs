@@ -78,7 +78,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds; t += 1 / 30f)
+            for (int frames = (int)Math.Round(seconds * 30); frames > 0; frames--)
                 Frame();
         }
 
