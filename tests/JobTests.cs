@@ -256,11 +256,7 @@ public class JobTests : Play
     public void PoolOpensOnceOnTheFirstClickAndStaysOpen()
     {
         GameObject open = Obj("open");
-        Add<PoolTrigger>("pool", t =>
-        {
-            t.Clip = Clip("水");
-            t.toOpen = new[] { open };
-        });
+        Add<PoolTrigger>("pool", t =>{ t.Clip = Clip("水"); t.toOpen = new[] { open }; });
         Click("pool");
         Click("pool");
         Assert.True(open.activeSelf);
@@ -277,12 +273,7 @@ public class JobTests : Play
         GameObject[] Door()
         {
             GameObject[] ways = { Obj("way0"), Obj("way1"), Obj("way2") };
-            Add<LastDoor>("door", t =>
-            {
-                t.idArray = new[] { 1015, 1016, 1017 };
-                t.toOpen = ways;
-                t.Clip = Clip("开门");
-            });
+            Add<LastDoor>("door", t =>{ t.idArray = new[] { 1015, 1016, 1017 }; t.toOpen = ways; t.Clip = Clip("开门"); });
             return ways;
         }
         GameObject[] opened = Door();
@@ -414,16 +405,8 @@ public class JobTests : Play
     public void ViewsToggleOrOpen()
     {
         GameObject open = Obj("open"), close = Obj("close", active: true), once = Obj("once"), single = Obj("single");
-        Add<SimpleScenry>("toggle", t =>
-        {
-            t.Open = new[] { open };
-            t.Close = new[] { close };
-        });
-        Add<SimpleScenry>("onceView", t =>
-        {
-            t.Open = new[] { once };
-            t.isOnce = true;
-        });
+        Add<SimpleScenry>("toggle", t =>{ t.Open = new[] { open }; t.Close = new[] { close }; });
+        Add<SimpleScenry>("onceView", t =>{ t.Open = new[] { once }; t.isOnce = true; });
         Add<SimpleScenrySingle>("singleView", t => t.Open = new[] { single });
         Click("toggle");
         Assert.True(open.activeSelf && !close.activeSelf);
@@ -453,11 +436,7 @@ public class JobTests : Play
         GameObject[] Saved()
         {
             GameObject[] objects = { Obj("shown", active: true), Obj("hidden") };
-            Add<SimpleSave>("saver", t =>
-            {
-                t.goArray = objects;
-                t.saveIdString = "room";
-            });
+            Add<SimpleSave>("saver", t =>{ t.goArray = objects; t.saveIdString = "room"; });
             return objects;
         }
         GameObject[] before = Saved();
@@ -473,11 +452,7 @@ public class JobTests : Play
     {
         GameObject Shadow()
         {
-            var shadow = Add<BaseBlackShadow>("shadow", t =>
-            {
-                t.showLengthTime = 1;
-                t.clip = Clip("黑影");
-            });
+            var shadow = Add<BaseBlackShadow>("shadow", t =>{ t.showLengthTime = 1; t.clip = Clip("黑影"); });
             Engine.Frame();
             return shadow.gameObject;
         }
@@ -580,21 +555,12 @@ public class JobTests : Play
     [Fact]
     public void OpeningOrLoadingATriggerSetsTheHint()
     {
-        Add<SimpleTrigger>("box", t =>
-        {
-            t.ID = 1016;
-            t.tipsID = 7;
-            t.Clip = Clip("开锁");
-        });
+        Add<SimpleTrigger>("box", t =>{ t.ID = 1016; t.tipsID = 7; t.Clip = Clip("开锁"); });
         Equip(1016);
         Click("box");
         Assert.Equal(7, TipsManager.Instance.curTipsId);
         Restart();
-        Add<SimpleTrigger>("box", t =>
-        {
-            t.ID = 1016;
-            t.tipsID = 7;
-        });
+        Add<SimpleTrigger>("box", t =>{ t.ID = 1016; t.tipsID = 7; });
         Assert.Equal(7, TipsManager.Instance.curTipsId);
     }
 
