@@ -23,15 +23,18 @@ while ((line = Console.ReadLine()) != null)
         continue;
     Console.WriteLine("> " + line);
     GameObject target = words.Length > 1 ? canvas.transform.Find(words[1])?.gameObject : null;
+    bool known = true;
     if (words[0] == "click" && target != null)
         Engine.Click(target);
     else if (words[0] == "press" && target != null && words.Length > 2)
-        Press(target, words[2], words.Skip(3).FirstOrDefault());
+        known = Press(target, words[2], words.Skip(3).FirstOrDefault());
     else if (words[0] == "key" && words.Length > 1)
         Engine.Press(Enum.Parse<KeyCode>(words[1], true));
     else if (words[0] == "wait" && words.Length > 1)
         Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
     else
+        known = false;
+    if (!known)
     {
         Console.WriteLine("?  click PATH | press PATH METHOD [ARG] | key K | wait SECONDS");
         continue;
@@ -41,13 +44,14 @@ while ((line = Console.ReadLine()) != null)
 }
 Engine.Quit();
 
-void Press(GameObject go, string method, string arg)
+// False when the object has no such method; a button under a blocked raycast does nothing.
+bool Press(GameObject go, string method, string arg)
 {
-    if (!Engine.Hit(go))
-        return;
     var script = go.GetComponent<MonoBehaviour>();
-    var call = script.GetType().GetMethods().First(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
-    call.Invoke(script, arg == null ? null : new[] { Convert.ChangeType(arg, call.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
+    var call = script?.GetType().GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
+    if (call != null && Engine.Hit(go))
+        call.Invoke(script, arg == null ? null : new[] { Convert.ChangeType(arg, call.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
+    return call != null;
 }
 
 IEnumerable<GameObject> Shown(GameObject go) =>
