@@ -10,6 +10,7 @@ using System.Text.Json;
 namespace UnityEngine
 {
     // Kept in a JSON file: PlayerPrefs.path, or the environment variable PLAYERPREFS_FILE, or playerprefs.json.
+    // As in the engine, the file is written by Save and when the program quits.
     public static class PlayerPrefs
     {
         static string file;
@@ -39,17 +40,9 @@ namespace UnityEngine
         public static string GetString(string key) => Prefs.GetValueOrDefault(key, "");
         public static void SetInt(string key, int value) => SetString(key, value.ToString());
 
-        public static void SetString(string key, string value)
-        {
-            Prefs[key] = value;
-            File.WriteAllText(file, JsonSerializer.Serialize(prefs));
-        }
-
-        public static void DeleteAll()
-        {
-            Prefs.Clear();
-            File.WriteAllText(file, "{}");
-        }
+        public static void SetString(string key, string value) => Prefs[key] = value;
+        public static void DeleteAll() => Prefs.Clear();
+        public static void Save() => File.WriteAllText(file, JsonSerializer.Serialize(Prefs));
     }
 
     // Loads from the Resources folder beside the program; a Sprite only where its file exists.

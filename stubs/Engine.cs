@@ -128,6 +128,7 @@ namespace UnityEngine
         {
             foreach (var c in Enabled())
                 c.Send("OnApplicationQuit");
+            PlayerPrefs.Save();
         }
 
         // Forgets every object, coroutine and tween, as a new start of the program would.

@@ -25,15 +25,16 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
+            var source = (GameObject)(Object)original;
             var map = new Dictionary<Object, Object>();
-            GameObject copy = Clone((GameObject)(Object)original, map);
+            GameObject copy = Clone(source, map);
             copy.name += "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component c)
                     foreach (var field in Component.SerializedFields(c.GetType()))
                         field.SetValue(pair.Value, Remap(field.GetValue(c), map));
             copy.transform.SetParent(parent, worldPositionStays);
-            copy.SetActive(((GameObject)(Object)original).activeSelf);
+            copy.SetActive(source.activeSelf);
             return (T)(Object)copy;
         }
 
@@ -223,7 +224,7 @@ namespace UnityEngine
             if (!isEnabled)
                 return;
             isEnabled = false;
-            Engine.running.RemoveAll(r => r.owner == this);
+            (this as MonoBehaviour)?.StopAllCoroutines();
             Send("OnDisable");
         }
     }
