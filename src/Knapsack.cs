@@ -84,7 +84,7 @@ public class Knapsack : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.K))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.K))
         {
             PlayerPrefs.DeleteAll();
         }

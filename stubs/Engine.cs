@@ -13,6 +13,9 @@ namespace UnityEngine
     {
         internal static readonly List<Routine> running = new List<Routine>();
 
+        // A development build, as the player built with that option; Debug.isDebugBuild reads it.
+        public static bool DevelopmentBuild;
+
         internal class Routine
         {
             internal readonly MonoBehaviour owner;
@@ -172,6 +175,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
+        public static bool isDebugBuild => Engine.DevelopmentBuild;
     }
 
     public class WaitForSeconds

@@ -158,6 +158,9 @@ public class JobTests : Play
         Restart();
         Assert.True(Knapsack.Instance.FindItemById(1015) && Knapsack.Instance.FindItemById(1016));
         Engine.Press(KeyCode.K);
+        Assert.NotEqual("", PlayerPrefs.GetString("Itemlist"));
+        Engine.DevelopmentBuild = true;
+        Engine.Press(KeyCode.K);
         Assert.Equal("", PlayerPrefs.GetString("Itemlist"));
     }
 

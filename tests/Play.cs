@@ -16,6 +16,7 @@ public abstract class Play
     protected Play()
     {
         File.Delete(prefsFile);
+        Engine.DevelopmentBuild = false;
         Console.SetOut(log);
         Load();
     }
