@@ -3,8 +3,8 @@
 //   click PATH                 a left click on the object at PATH (from the canvas, as Game/s1/door)
 //   press PATH METHOD [ARG]    what a UI button does: calls that public method of the object's script
 //   key K                      that key down for one frame
-// Started with --development, it plays a development build.
 //   wait SECONDS               runs the frames of that time
+// Started with --development, it plays a development build.
 // After each it prints what the player sees; at the end of its input it quits, as the engine does.
 using System;
 using System.Collections.Generic;
