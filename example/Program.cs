@@ -76,7 +76,7 @@ void Show()
     {
         var item = go.GetComponent<ItemUI>();
         bool selected = go.GetComponent<Image>().color.r < 1;
-        seen.Add("item: " + LocalizationManager.Intance.GetValue(item.item.nameKey) + (selected ? " (selected)" : ""));
+        seen.Add("item: " + LocalizationManager.Instance.GetValue(item.item.nameKey) + (selected ? " (selected)" : ""));
     }
     Console.WriteLine("   " + string.Join(" | ", seen));
 }

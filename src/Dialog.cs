@@ -14,7 +14,7 @@ public class Dialog : MonoBehaviour {
         text = GetComponent<Text>();
         Instance = this;
         textColor = text.color;
-        LocalizationManager.Intance.SetFont(text);
+        LocalizationManager.Instance.SetFont(text);
         gameObject.SetActive(false);
 	}
 	
@@ -32,7 +32,7 @@ public class Dialog : MonoBehaviour {
    public void ShowDialogByKey(string key)
     {
         text.color = Color.black;
-        string value = LocalizationManager.Intance.GetValue(key);
+        string value = LocalizationManager.Instance.GetValue(key);
        
          ShowDialog(value , textColor);
        
@@ -43,7 +43,7 @@ public class Dialog : MonoBehaviour {
    public void ShowDialogByKey(string key , Color color)
    {
        text.color = color;
-       string value = LocalizationManager.Intance.GetValue(key);
+       string value = LocalizationManager.Instance.GetValue(key);
       
         ShowDialog(value , color );
      
@@ -68,7 +68,7 @@ public class Dialog : MonoBehaviour {
    public void ShowDialogByKeyDontHide(string key)
     {
         text.color = Color.black;
-        string value = LocalizationManager.Intance.GetValue(key);
+        string value = LocalizationManager.Instance.GetValue(key);
         gameObject.SetActive(true);
         text.text = value;
 

@@ -75,7 +75,7 @@ public class Knapsack : MonoBehaviour
             LoadItemlist();
         }
 
-        LocalizationManager.Intance.SetFont(nameText);
+        LocalizationManager.Instance.SetFont(nameText);
         isStart = true;
     }
 
@@ -175,7 +175,7 @@ public class Knapsack : MonoBehaviour
 
     IEnumerator ShowNameText(string key)
     {
-        string context = LocalizationManager.Intance.GetValue(key);
+        string context = LocalizationManager.Instance.GetValue(key);
         nameText.text = context;
         nameText.color = textColor;
         nameText.gameObject.SetActive(true);

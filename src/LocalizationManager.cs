@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class LocalizationManager : MonoBehaviour
 {
-    public static LocalizationManager Intance;
+    public static LocalizationManager Instance;
     public LanguageType languageType;
     [Tooltip("每种语言的字体,按LanguageType的顺序")]
     public Font[] fonts;
@@ -13,7 +13,7 @@ public class LocalizationManager : MonoBehaviour
 
     void Awake()
     {
-        Intance = this;
+        Instance = this;
         string text = Resources.Load<TextAsset>("Localization").text;
         foreach (var line in text.Trim().Split('\n'))
         {

@@ -544,7 +544,7 @@ public class JobTests : Play
     [Fact]
     public void LocalizationReadsEachLanguageAndSetsItsFont()
     {
-        var localization = LocalizationManager.Intance;
+        var localization = LocalizationManager.Instance;
         var text = Get<Text>("Dialog");
         Assert.Equal(ZM4, localization.GetValue("ZM4"));
         localization.languageType = LanguageType.English;
