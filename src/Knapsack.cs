@@ -24,8 +24,7 @@ public class ItemUI : MonoBehaviour
 
     public void SetId(int id)
     {
-        Item item = ItemManager._instance.GetItem(id);
-        this.item = item;
+        this.item = ItemManager._instance.GetItem(id);
         this.id = id;
         this.ItemImage.sprite = Resources.Load<Sprite>("Sprites/" + item.Icon);
     }
@@ -152,7 +151,7 @@ public class Knapsack : MonoBehaviour
     /// <param name="id"></param>
     public void GetItemByID(int id)
     {
-        GameObject itemUIGo = Instantiate(itemUIPrefab, itemBg, false) as GameObject;
+        GameObject itemUIGo = Instantiate(itemUIPrefab, itemBg, false);
         ItemUI itemUI = itemUIGo.GetComponent<ItemUI>();
         itemUI.SetId(id);
         itemList.Add(itemUI);

@@ -36,7 +36,7 @@ public class ScenesManager : MonoBehaviour {
             _curScenes.SetActive(false);
         }
         BlackMask.Instance.Show();
-        GameObject go = sceneDic.GetValue<string, GameObject>(name);
+        GameObject go = sceneDic.GetValue(name);
         _curScenes = go;
         go.SetActive(true);
     }
@@ -51,7 +51,7 @@ public class ScenesManager : MonoBehaviour {
         {
             _curScenes.SetActive(false);
         }
-        GameObject go = sceneDic.GetValue<string, GameObject>(name);
+        GameObject go = sceneDic.GetValue(name);
         _curScenes = go;
         go.SetActive(true);
     }

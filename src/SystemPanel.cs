@@ -82,7 +82,7 @@ public class SystemPanel : BasePanel
         Destroy(oldGo);
         PlayerPrefs.DeleteAll();
         Knapsack.Instance.Clear();
-        GameObject game = Instantiate(Gameperfab, this.transform.root, false) as GameObject;
+        GameObject game = Instantiate(Gameperfab, this.transform.root, false);
         game.name = "Game";
         game.transform.SetAsFirstSibling();
         BlackMask.Instance.Show();
