@@ -17,10 +17,7 @@ public class LineGame : BaseTrigger
     {
         foreach (var item in linePointList)
         {
-            GameObject gameObject;
-            LineRenderer lineRenderer;
-            gameObject = Instantiate(oldline, transform, false);
-            lineRenderer = gameObject.GetComponent<LineRenderer>();
+            LineRenderer lineRenderer = Instantiate(oldline, transform, false).GetComponent<LineRenderer>();
             
             lineRenderer.SetPosition(0, new Vector3(pointArray[(int)(item.x - 1)].position.x, pointArray[(int)(item.x - 1)].position.y, 89.5f));
             lineRenderer.SetPosition(1, new Vector3(pointArray[(int)(item.y - 1)].position.x, pointArray[(int)(item.y - 1)].position.y, 89.5f));
@@ -60,21 +57,21 @@ public class LineGame : BaseTrigger
         if (curLine != null)
         {
             curLine.SetPosition(1, new Vector3(point.position.x, point.position.y, 89f));
-            Vector2 vector2;
+            Vector2 linePoint;
             int newPoint = int.Parse(point.gameObject.name);
             int oldPoint = curPoint;
             if (newPoint > oldPoint)
             {
-                vector2 = new Vector2(oldPoint, newPoint);
+                linePoint = new Vector2(oldPoint, newPoint);
             }
             else
             {
-                vector2 = new Vector2(newPoint, oldPoint);
+                linePoint = new Vector2(newPoint, oldPoint);
             }
 
-            if (linePointList.Contains(vector2) && !hasLinePointList.Contains(vector2))
+            if (linePointList.Contains(linePoint) && !hasLinePointList.Contains(linePoint))
             {
-                hasLinePointList.Add(vector2);
+                hasLinePointList.Add(linePoint);
             }
             else
             {
@@ -83,8 +80,7 @@ public class LineGame : BaseTrigger
         }
 
         curPoint = int.Parse(point.gameObject.name);
-        GameObject gameObject = Instantiate(lineItem, transform, false);
-        curLine = gameObject.GetComponent<LineRenderer>();
+        curLine = Instantiate(lineItem, transform, false).GetComponent<LineRenderer>();
         curLine.startColor = Color.green;
         curLine.endColor = Color.green;
         curLine.SetPosition(0, new Vector3(point.position.x, point.position.y, 89f));
