@@ -40,7 +40,7 @@ public class EndAnimation : MonoBehaviour
         AudioManager.Instance.GetPlayByName("惊悚音效");
         yield return new WaitForSeconds(3f);
         AudioManager.Instance.PlayBG();
-        UIManager.Instance.ChangeShowPanel("StartPanel");
+        UIManager.Instance.ChangeShowPanel(UIManager.StartPanelName);
         AdmobInterface.instance.ShowInterstitialIE();
         gameObject.SetActive(false);
     }

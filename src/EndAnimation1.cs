@@ -36,7 +36,7 @@ public class EndAnimation1 : MonoBehaviour
         yield return new WaitForSeconds(2f);
         BlackMask.Instance.ShowAndHide();
         yield return new WaitUntil(BlackMask.Instance.IsBlock);
-        UIManager.Instance.ChangeShowPanel("StartPanel");
+        UIManager.Instance.ChangeShowPanel(UIManager.StartPanelName);
         AdmobInterface.instance.ShowInterstitialIE();
         BlackMask.Instance.RestoreInteractable();
     }

@@ -50,7 +50,7 @@ public class EndAnimation2 : MonoBehaviour
         blood.SetActive(false);
         black.SetActive(false);
 
-        UIManager.Instance.ChangeShowPanel("StartPanel");
+        UIManager.Instance.ChangeShowPanel(UIManager.StartPanelName);
         AdmobInterface.instance.ShowInterstitialIE();
         AudioManager.Instance.SetMuteMusic(true);
         BlackMask.Instance.RestoreInteractable();

@@ -47,13 +47,13 @@ public class StartPanel : BasePanel
     public void ShowShop()
     {
 		AudioManager.Instance.GetPlayByName("click");
-		UIManager.Instance.ShowPanelByName ("ShopPanel");
+		UIManager.Instance.ShowPanelByName (UIManager.ShopPanelName);
     }
 
     public void ShowSystem()
     {
 		AudioManager.Instance.GetPlayByName("click");
-		UIManager.Instance.ShowPanelByName ("SystemPanel");
+		UIManager.Instance.ShowPanelByName (UIManager.SystemPanelName);
     }
 
     public void Load()

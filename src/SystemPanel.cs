@@ -53,14 +53,14 @@ public class SystemPanel : BasePanel
     public void BackToStart()
     {
 		AudioManager.Instance.GetPlayByName("click");
-        UIManager.Instance.ChangeShowPanel("StartPanel");
+        UIManager.Instance.ChangeShowPanel(UIManager.StartPanelName);
         ScenesManager.Instance.CloseGameScene();
     }
 
     public void ShowShop()
     {
 		AudioManager.Instance.GetPlayByName("click");
-		UIManager.Instance.ShowPanelByName ("ShopPanel");
+		UIManager.Instance.ShowPanelByName (UIManager.ShopPanelName);
     }
 
     public void ContinueGame()
@@ -86,7 +86,7 @@ public class SystemPanel : BasePanel
         game.name = "Game";
         game.transform.SetAsFirstSibling();
         BlackMask.Instance.Show();
-        UIManager.Instance.ChangeShowPanel("StartPanel");
+        UIManager.Instance.ChangeShowPanel(UIManager.StartPanelName);
         UIManager.Instance.SwitchStartAndContinue();
         GameManager.Instance.SavetTipsCount();
     }
