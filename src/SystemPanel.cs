@@ -10,7 +10,7 @@ public class SystemPanel : BasePanel
     GameObject audioCloseImage;
     GameObject musicCloseImage;
     bool hasAudio = true;
-    bool hasMuis = true;
+    bool hasMusic = true;
 
     void Awake()
     {
@@ -23,8 +23,8 @@ public class SystemPanel : BasePanel
     {
         AudioManager.Instance.GetPlayByName("click");
 		AudioManager.Instance.SetMuteMusic();
-        hasMuis = !hasMuis;
-        if (hasMuis)
+        hasMusic = !hasMusic;
+        if (hasMusic)
         {
             musicCloseImage.SetActive(false);
         }
